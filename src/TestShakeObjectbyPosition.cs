@@ -73,13 +73,13 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
                 {
                     // The new coordinate is an absolute value drawn from the min/max range, not an
                     // offset from the starting position.
-                    transform.localPosition = new Vector3(Random.Range(minPosX, maxPosX), transform.localPosition.y);
+                    transform.localPosition = new Vector3(Random.Range(minPosX, maxPosX), transform.localPosition.y, transform.localPosition.z);
 
                     tempShakeRateX = Time.time + shakeRateX;
                 }
                 if (onlyY && Time.time > tempShakeRateY)
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x, Random.Range(minPosY, maxPosY));
+                    transform.localPosition = new Vector3(transform.localPosition.x, Random.Range(minPosY, maxPosY), transform.localPosition.z);
 
                     tempShakeRateY = Time.time + shakeRateY;
                 }
@@ -96,13 +96,13 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
                 // of the local one.
                 if (onlyX && Time.time > tempShakeRateX)
                 {
-                    transform.position = new Vector3(Random.Range(minPosX, maxPosX), transform.position.y);
+                    transform.position = new Vector3(Random.Range(minPosX, maxPosX), transform.position.y, transform.position.z);
 
                     tempShakeRateX = Time.time + shakeRateX;
                 }
                 if (onlyY && Time.time > tempShakeRateY)
                 {
-                    transform.position = new Vector3(transform.position.x, Random.Range(minPosY, maxPosY));
+                    transform.position = new Vector3(transform.position.x, Random.Range(minPosY, maxPosY), transform.position.z);
 
                     tempShakeRateY = Time.time + shakeRateY;
                 }
@@ -143,11 +143,11 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
                 Vector3 myNewPosition = myTargetsToShake[i].localPosition;
                 if (onlyX)
                 {
-                    myNewPosition = new Vector3(Random.Range(minPosX, maxPosX), myNewPosition.y);
+                    myNewPosition = new Vector3(Random.Range(minPosX, maxPosX), myNewPosition.y, myNewPosition.z);
                 }
                 if (onlyY)
                 {
-                    myNewPosition = new Vector3(myNewPosition.x, Random.Range(minPosY, maxPosY));
+                    myNewPosition = new Vector3(myNewPosition.x, Random.Range(minPosY, maxPosY), myNewPosition.z);
 
                 }
                 if (onlyZ)

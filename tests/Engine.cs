@@ -31,6 +31,17 @@ public abstract class EngineTest
         return camera;
     }
 
+    // What the code logs while it runs.
+    protected static string Logged(System.Action run)
+    {
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        try { run(); }
+        finally { System.Console.SetOut(console); }
+        return log.ToString();
+    }
+
     // Moves the pointer to a world point, as seen by the main camera.
     protected static void MouseAt(float x, float y) => Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
 }
