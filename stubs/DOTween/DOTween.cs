@@ -63,7 +63,7 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         readonly Func<Vector3> getter;
         readonly Action<Vector3> setter;
         readonly float duration;
@@ -80,7 +80,6 @@ namespace DG.Tweening
             this.duration = duration;
         }
 
-        internal UnityEngine.Object Target => target;
         internal override float Duration => duration;
         internal override bool TargetDestroyed => !target;
 
@@ -246,7 +245,7 @@ namespace DG.Tweening
         // Kills the tweens on this component.
         public static int DOKill(this Component target)
         {
-            List<Tweener> mine = DOTween.tweens.OfType<Tweener>().Where(t => t.Target == target).ToList();
+            List<Tweener> mine = DOTween.tweens.OfType<Tweener>().Where(t => t.target == target).ToList();
             mine.ForEach(t => t.Kill());
             return mine.Count;
         }
