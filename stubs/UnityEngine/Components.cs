@@ -76,7 +76,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Vector3[] positions = new Vector3[0];
-        public int positionCount => positions.Length;
         public void SetPositions(Vector3[] positions) => this.positions = (Vector3[])positions.Clone();
 
         public int GetPositions(Vector3[] positions)
@@ -93,10 +92,7 @@ namespace UnityEngine
         public float startLifetime = 5;
         readonly List<float> births = new List<float>();
 
-        public struct Particle
-        {
-            public float remainingLifetime;
-        }
+        public struct Particle { }
 
         public void Emit(int count) => births.AddRange(Enumerable.Repeat(Time.time, count));
 
@@ -105,7 +101,7 @@ namespace UnityEngine
             int n = 0;
             foreach (float birth in births)
                 if (Time.time - birth < startLifetime && n < particles.Length)
-                    particles[n++] = new Particle { remainingLifetime = startLifetime - (Time.time - birth) };
+                    particles[n++] = new Particle();
             return n;
         }
     }
@@ -142,10 +138,10 @@ namespace UnityEngine
         public Mesh sharedMesh { get => mesh; set => mesh = value; }
     }
 
+    // A blank texture.
     public class Texture2D : Object
     {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
