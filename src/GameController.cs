@@ -1,7 +1,8 @@
 /*
  * Checks gem selections against an expected order. Each selected gem's value is appended, and
  * every position so far is compared with the correct sequence. A mismatch logs failure and clears
- * the selection so the player starts over; otherwise success is logged.
+ * the selection so the player starts over; otherwise success is logged, and a whole match clears
+ * it too, so the next pick begins a new attempt.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,6 +50,10 @@ public class GameController : MonoBehaviour {
         }
 
         // arrivato qui sei corretto
+        if (max == mCorrectSequence.Count)
+        {
+            mCurrentSequence.Clear();
+        }
         success();
     }
 

@@ -66,8 +66,8 @@ public class GemmaScript : MonoBehaviour {
     public void drawGUI(Image btngem)
     {
         // The sprite reuses btngem's rect and pivot, so myImg2D must be large enough to contain
-        // that rect.
-        Sprite mySprite = Sprite.Create(myImg2D, btngem.sprite.rect, btngem.sprite.pivot);
+        // that rect; the pivot is read in pixels and given back relative to the rect.
+        Sprite mySprite = Sprite.Create(myImg2D, btngem.sprite.rect, new Vector2(btngem.sprite.pivot.x / btngem.sprite.rect.width, btngem.sprite.pivot.y / btngem.sprite.rect.height));
         btngem.overrideSprite = mySprite;
     }
 

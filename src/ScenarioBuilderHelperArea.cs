@@ -139,7 +139,9 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
                 }
                 if (i != 0)
                 {
-                    scaleToUse = new Vector3(myGObjs[i - 1].transform.localScale.x + increasingValueScale.x, myGObjs[i - 1].transform.localScale.y + increasingValueScale.y, myGObjs[i - 1].transform.localScale.z + increasingValueScale.z);
+                    // lossyScale is the previous copy's scale as it was set, before parenting changed
+                    // its localScale.
+                    scaleToUse = new Vector3(myGObjs[i - 1].transform.lossyScale.x + increasingValueScale.x, myGObjs[i - 1].transform.lossyScale.y + increasingValueScale.y, myGObjs[i - 1].transform.lossyScale.z + increasingValueScale.z);
 
                     // Same zero rule for later copies, so with increment x -1 every copy after a
                     // scale of 1 goes back to 1 + -1 = 0 and then to 1.
@@ -189,8 +191,8 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
 
     public void CombineChildrenMeshes()
     {
-        // The lookup only runs when both cached references are missing; when the object has
-        // neither component, both are added so the combine can work.
+        // The lookup only runs when both cached references are missing; a component that the
+        // object lacks is added so the combine can work.
         if (!myMeshFilter && !myMeshRenderer)
         {
             if (GetComponent <MeshFilter>() && GetComponent<MeshRenderer>())
@@ -198,11 +200,11 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
                 myMeshFilter = GetComponent<MeshFilter>();
                 myMeshRenderer = GetComponent<MeshRenderer>();
             }
-            else if (!GetComponent<MeshFilter>() && !GetComponent<MeshRenderer>())
+            else
             {
                 Debug.LogWarning("it requires mesh filter and mesh renderer on this GO");
-                myMeshFilter = gameObject.AddComponent<MeshFilter>();
-                myMeshRenderer = gameObject.AddComponent<MeshRenderer>();
+                myMeshFilter = GetComponent<MeshFilter>() ? GetComponent<MeshFilter>() : gameObject.AddComponent<MeshFilter>();
+                myMeshRenderer = GetComponent<MeshRenderer>() ? GetComponent<MeshRenderer>() : gameObject.AddComponent<MeshRenderer>();
             }
         }
         
@@ -218,9 +220,9 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
         for (int i = 0; i < mr_FiltersMeshes.Length; i++)
         {
             combine_CI[i].mesh = mr_FiltersMeshes[i].sharedMesh;
-            // localToWorldMatrix bakes each mesh's world position, rotation and scale into the
-            // combined vertices.
-            combine_CI[i].transform = mr_FiltersMeshes[i].transform.localToWorldMatrix;
+            // Each mesh's pose relative to this object is baked into the combined vertices, which
+            // this object's own transform then draws.
+            combine_CI[i].transform = transform.worldToLocalMatrix * mr_FiltersMeshes[i].transform.localToWorldMatrix;
             
         }
         // A new Mesh is created, so the combine writes into its own mesh and not into a mesh
@@ -257,6 +259,11 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
         Transform[] children = GetComponentsInChildren<Transform>();
         for (int i = 0; i < children.Length; i++)
         {
+            // A descendant of an object already destroyed here went with it.
+            if (!children[i])
+            {
+                continue;
+            }
             // An object is kept only if it carries this component and its tag differs from
             // childTag; this object's own transform goes through the same test.
             if (children[i].tag == childTag)

@@ -157,6 +157,27 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
                 myTargetsToShake[i].localPosition = myNewPosition;
             }
         }
+        else if (!useLocalPosReference)
+        {
+            // The same, on the world position.
+            for (int i = 0; i < myTargetsToShake.Length; i++)
+            {
+                Vector3 myNewPosition = myTargetsToShake[i].position;
+                if (onlyX)
+                {
+                    myNewPosition = new Vector3(Random.Range(minPosX, maxPosX), myNewPosition.y, myNewPosition.z);
+                }
+                if (onlyY)
+                {
+                    myNewPosition = new Vector3(myNewPosition.x, Random.Range(minPosY, maxPosY), myNewPosition.z);
+                }
+                if (onlyZ)
+                {
+                    myNewPosition = new Vector3(myNewPosition.x, myNewPosition.y, Random.Range(minPosZ, maxPosZ));
+                }
+                myTargetsToShake[i].position = myNewPosition;
+            }
+        }
     }
 
 }

@@ -108,9 +108,17 @@ public class MotionTests : EngineTest
             shake.onlyX = true;
         }
         local.useLocalPosReference = true;
+        // Array mode writes world values too when the local reference is off.
+        TestShakeObjectbyPosition array = Add<TestShakeObjectbyPosition>("Vento");
+        array.useArray = array.onlyX = true;
+        Transform target = new GameObject("Foglia").transform;
+        target.SetParent(parent.transform);
+        target.localPosition = Vector3.zero;
+        array.myTargetsToShake = new[] { target };
         Play(0.1f);
         Assert.InRange(local.transform.localPosition.x, 0, 1);
         Assert.InRange(world.transform.position.x, 0, 1);
+        Assert.InRange(target.position.x, 0, 1);
     }
 
     [Fact]

@@ -74,13 +74,16 @@ public class SceneryTests : EngineTest
         area.useRandomRangePos = area.useRandomRangeRot = area.useRandomRangeScale = false;
         area.increasingValueScale = area.increasingValueRot = Vector3.zero;
         area.combineChildMeshInOneGO = area.addColliderOnNewMesh = true;
+        new GameObject("Muschio").transform.SetParent(area.targetToInstantiate.transform);
         area.CreateNewObjects();
         Mesh mesh = area.GetComponent<MeshFilter>().sharedMesh;
         Assert.Empty(area.transform.children());
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Muschio");
         Assert.Equal(9, mesh.vertices.Length);
         Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 }, mesh.triangles);
-        Assert.Equal(new Vector3(12, 1, 1), mesh.vertices[1]);
-        Assert.Equal(new Vector3(13, 3, 3), mesh.vertices[6]);
+        // The vertices are in the area's own space, as its transform draws them: copy 1 at (12, 2, 2).
+        Assert.Equal(new Vector3(2, 1, 1), mesh.vertices[1]);
+        Assert.Equal(new Vector3(3, 3, 3), mesh.vertices[6]);
         Assert.Same(mesh, area.GetComponent<MeshCollider>().sharedMesh);
         Assert.Equal("Area", mesh.name);
         Assert.NotNull(area.GetComponent<MeshRenderer>());
@@ -141,9 +144,10 @@ public class SceneryTests : EngineTest
         for (int i = 0; i < gems.Length; i++) gems[i].value = i;
         string log = Logged(() =>
         {
-            foreach (int v in new[] { 1, 3, 1, 2 }) controller.onGemSelected(gems[v]);
+            foreach (int v in new[] { 1, 3, 1, 2, 1 }) controller.onGemSelected(gems[v]);
         });
-        Assert.Equal(new[] { "Success match", "Failed to match", "Success match", "Success match" }, log.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
+        // After a whole match the next pick begins a new attempt.
+        Assert.Equal(new[] { "Success match", "Failed to match", "Success match", "Success match", "Success match" }, log.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
     }
 
     [Fact]

@@ -110,7 +110,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag { get => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -153,7 +153,7 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        Vector3 lossyScale => parent == null ? localScale : Multiply(parent.lossyScale, localScale);
+        public Vector3 lossyScale => parent == null ? localScale : Multiply(parent.lossyScale, localScale);
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -161,6 +161,16 @@ namespace UnityEngine
             {
                 Matrix4x4 local = Matrix4x4.TRS(localPosition, localRotation, localScale);
                 return parent == null ? local : parent.localToWorldMatrix * local;
+            }
+        }
+
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                Matrix4x4 local = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Divide(Vector3.one, localScale)) *
+                    Matrix4x4.TRS(Vector3.zero, Quaternion.Inverse(localRotation), Vector3.one) * Matrix4x4.TRS(Vector3.zero - localPosition, Quaternion.identity, Vector3.one);
+                return parent == null ? local : local * parent.worldToLocalMatrix;
             }
         }
 
@@ -200,4 +210,9 @@ namespace UnityEngine
     }
 
     public class RectTransform : Transform { }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
 }
