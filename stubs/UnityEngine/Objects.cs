@@ -108,9 +108,11 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
+        // Like the engine, a destroyed component refuses to be used.
+        public GameObject gameObject { get => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : owner; internal set => owner = value; }
         public Transform transform => gameObject.transform;
-        public string tag { get => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : gameObject.tag; set => gameObject.tag = value; }
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
