@@ -81,7 +81,7 @@ public class FluttuaObject : MonoBehaviour
                 // same frame; frame 3 reaches 0 and clears changeX.
                 if (transform.localPosition.x < startX + xMax) //if the position x reful to the startX Is minus of xMax
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x + (+valXspeed), transform.localPosition.y, transform.localPosition.z); //the object move at right direction
+                    transform.localPosition = new Vector3(transform.localPosition.x + valXspeed, transform.localPosition.y, transform.localPosition.z); //the object move at right direction
                 }
                 if (transform.localPosition.x >= (startX + xMax))
                 {
@@ -94,7 +94,7 @@ public class FluttuaObject : MonoBehaviour
             {
                 if (transform.localPosition.x > startX + xMin) //if the position x reful to the startX Is major of xMin
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x - (+valXspeed), transform.localPosition.y, transform.localPosition.z); //the object move at left direction
+                    transform.localPosition = new Vector3(transform.localPosition.x - valXspeed, transform.localPosition.y, transform.localPosition.z); //the object move at left direction
                 }
                 if (transform.localPosition.x <= (startX + xMin))
                 {
@@ -110,7 +110,7 @@ public class FluttuaObject : MonoBehaviour
             {
                 if (transform.localPosition.y < startY + yMax) //if the position y reful to the startY Is minus of yMax
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + (+valYspeed), transform.localPosition.z); //the object move at up direction
+                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + valYspeed, transform.localPosition.z); //the object move at up direction
                 }
                 if (transform.localPosition.y >= (startY + yMax))
                 {
@@ -121,7 +121,7 @@ public class FluttuaObject : MonoBehaviour
             {
                 if (transform.localPosition.y > startY + yMin) //if the position y reful to the startY Is major of yMin
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - (+valYspeed), transform.localPosition.z); //the object move at down direction
+                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - valYspeed, transform.localPosition.z); //the object move at down direction
                 }
                 if (transform.localPosition.y <= (startY + yMin))
                 {
@@ -137,7 +137,7 @@ public class FluttuaObject : MonoBehaviour
             {
                 if (transform.localPosition.z < startZ + zMax) //if the position z reful to the startZ Is minus of zMax
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + (+valZspeed)); //the object move at forward direction
+                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + valZspeed); //the object move at forward direction
                 }
                 if (transform.localPosition.z >= (startZ + zMax))
                 {
@@ -148,7 +148,7 @@ public class FluttuaObject : MonoBehaviour
             {
                 if (transform.localPosition.z > startZ + zMin) //if the position z reful to the startZ Is major of zMin
                 {
-                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - (+valZspeed)); //the object move at backward direction
+                    transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - valZspeed); //the object move at backward direction
                 }
                 if (transform.localPosition.z <= (startZ + zMin))
                 {

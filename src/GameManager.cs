@@ -28,12 +28,12 @@ public class GameManager : MonoBehaviour
             while (--max2 >= 0)
             {
                 // Integer Random.Range excludes its upper bound, so the index stays within 0 to 9.
-                s1 = sillabe[(int)Random.Range(0, sillabe.Length)];
+                s1 = sillabe[Random.Range(0, sillabe.Length)];
                 // A syllable is redrawn while it matches the previous one, and that check carries
                 // over into the next phrase.
                 while (s1.Equals(s1_old))
                 {
-                    s1 = sillabe[(int)Random.Range(0, sillabe.Length)];
+                    s1 = sillabe[Random.Range(0, sillabe.Length)];
                 }
                 s1_old = s1;
                 fr += s1_old;

@@ -161,7 +161,7 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
             }
             // The pose is in world space, and the SetParent call below keeps that world pose
             // because worldPositionStays defaults to true.
-            GameObject myNewObj = Instantiate(targetToInstantiate, posToUse, Quaternion.Euler(rotToUse)) as GameObject;
+            GameObject myNewObj = Instantiate(targetToInstantiate, posToUse, Quaternion.Euler(rotToUse));
             myNewObj.transform.localScale = scaleToUse;
             myGObjs[i] = myNewObj;
 

@@ -108,7 +108,7 @@ public class ggjRuneManager : MonoBehaviour
     public void checkCollision(GemmaScript gem)
     {
         managerScript.showSillabe(gem.mSillabe);
-        selectedGems.Add((gem).gameObject);
+        selectedGems.Add(gem.gameObject);
         if (selectedGems.Count > 1)
         {
             GenerateTrailBetweenGems();

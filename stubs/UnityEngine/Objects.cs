@@ -16,17 +16,17 @@ namespace UnityEngine
 
         // Copies the object, its children and its components' fields; fields of the copied scripts
         // that point into the original point into the copy.
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            GameObject copy = ((GameObject)original).Clone(null, map);
+            GameObject copy = (original as GameObject).Clone(null, map);
             foreach (MonoBehaviour b in map.Values.OfType<MonoBehaviour>())
                 for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (f.GetValue(b) is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(b, mapped);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return copy as T;
         }
 
         public static void DestroyImmediate(Object obj) => (obj as GameObject)?.Destroy();
