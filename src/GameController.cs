@@ -30,8 +30,7 @@ public class GameController : MonoBehaviour {
 
     public void onGemSelected(GemmaScript gem)
     {
-        int val = gem.value;
-        mCurrentSequence.Add(val);
+        mCurrentSequence.Add(gem.value);
 
         int max = mCurrentSequence.Count;
         // Example: selecting 1 then 3 fails at index 1 and clears the list, so the next pick is

@@ -38,7 +38,6 @@ public class GemmaScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        float oldZ = myLight.transform.position.z;
         float speed = 0.2f;
         float motion = Mathf.Cos(Time.fixedTime);
         // The velocity follows cos of fixed time, so the light swings back and forth along y and z

@@ -71,7 +71,6 @@ public class TestShakeObjectbyRotation : MonoBehaviour {
         if (Time.time > nextShake && onlyX && !mixed)
         {
             nextShake = Time.time + shakeRate;
-            nextShake = Time.time + shakeRate;
             Quaternion rotX = Quaternion.Euler(Random.Range(minRotX, maxRotX), transform.localRotation.eulerAngles.y, transform.localRotation.eulerAngles.z);
             transform.localRotation = rotX;
         }

@@ -46,9 +46,7 @@ public class UIManager : MonoBehaviour {
         while (++i < len)
         {
             Text fraseMagica = frasi[i];
-            string miaStringa = magic[i];
-
-            fraseMagica.text = miaStringa;
+            fraseMagica.text = magic[i];
             fraseMagica.DOFade(1f, 0.6f).SetEase(Ease.InSine).SetDelay(1f * i + 1f);
         }
 

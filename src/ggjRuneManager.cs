@@ -143,8 +143,8 @@ public class ggjRuneManager : MonoBehaviour
     {
         GameObject[] chosenGems = new GameObject[2];
 
-        chosenGems[0] = selectedGems.ToArray()[selectedGems.Count - 2];
-        chosenGems[1] = selectedGems.ToArray()[selectedGems.Count - 1];
+        chosenGems[0] = selectedGems[selectedGems.Count - 2];
+        chosenGems[1] = selectedGems[selectedGems.Count - 1];
 
 
         if (chosenGems[0].GetComponent<GemmaScript>().myPartSystem != null)
@@ -158,12 +158,11 @@ public class ggjRuneManager : MonoBehaviour
 
     void ResetGemsPartSystems()
     {
-        GameObject[] allGems = allgemme.ToArray();
-        for (int i = 0; i < allGems.Length; i++)
+        for (int i = 0; i < allgemme.Count; i++)
         {
-            if (allGems[i].GetComponent<GemmaScript>().myPtSystGO != null)
+            if (allgemme[i].GetComponent<GemmaScript>().myPtSystGO != null)
             {
-                allGems[i].GetComponent<GemmaScript>().myPtSystGO.SetActive(false);
+                allgemme[i].GetComponent<GemmaScript>().myPtSystGO.SetActive(false);
             }
 
         }
@@ -285,11 +284,10 @@ public class ggjRuneManager : MonoBehaviour
 
     void ResetColliders()
     {
-        List<GameObject> array1 = new List<GameObject>(allgemme);
         int j = -1;
         while (++j < 6)
         {
-            GameObject gem = array1[j];
+            GameObject gem = allgemme[j];
             gem.GetComponent<SphereCollider>().enabled = true;
             Debug.LogWarning(gem.name + " col: " + gem.GetComponent<SphereCollider>().enabled);
         }
