@@ -9,8 +9,8 @@ public class GrezzoCameraFollow : MonoBehaviour
 
     public GameObject target;
 
-    private float fmc1;
-    private float fmc2;
+    private float targetX;
+    private float targetY;
 
     // Start is called before the first frame update
     void Start()
@@ -21,9 +21,9 @@ public class GrezzoCameraFollow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        fmc1 = target.transform.position.x;
-        fmc2 = target.transform.position.y;
+        targetX = target.transform.position.x;
+        targetY = target.transform.position.y;
 
-        transform.position = new Vector3(fmc1, fmc2, transform.position.z);
+        transform.position = new Vector3(targetX, targetY, transform.position.z);
     }
 }

@@ -17,20 +17,20 @@ public class LineRenderManager : MonoBehaviour
 
     public void DrawLine(Transform[] targets)
     {
-        Vector3[] poss = new Vector3[targets.Length];
+        Vector3[] positions = new Vector3[targets.Length];
         for (int i = 0; i < targets.Length; i++)
         {
-            poss[i] = targets[i].position;
+            positions[i] = targets[i].position;
         }
 
-        myLineRenderer.SetPositions(poss);
+        myLineRenderer.SetPositions(positions);
     }
 
     public void DrawNullLine()
     {
-        Vector3[] poss = new Vector3[] { this.transform.position, this.transform.position };
+        Vector3[] positions = new Vector3[] { this.transform.position, this.transform.position };
 
-        myLineRenderer.SetPositions(poss);
+        myLineRenderer.SetPositions(positions);
     }
 
 }

@@ -215,20 +215,20 @@ public class ScenarioBuilderHelperArea : MonoBehaviour
 
         // GetComponentsInChildren includes this object's own MeshFilter, so its current mesh is
         // merged into the result as well.
-        MeshFilter[] mr_FiltersMeshes = GetComponentsInChildren<MeshFilter>();
-        CombineInstance[] combine_CI = new CombineInstance[mr_FiltersMeshes.Length];
-        for (int i = 0; i < mr_FiltersMeshes.Length; i++)
+        MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
+        CombineInstance[] combineInstances = new CombineInstance[meshFilters.Length];
+        for (int i = 0; i < meshFilters.Length; i++)
         {
-            combine_CI[i].mesh = mr_FiltersMeshes[i].sharedMesh;
+            combineInstances[i].mesh = meshFilters[i].sharedMesh;
             // Each mesh's pose relative to this object is baked into the combined vertices, which
             // this object's own transform then draws.
-            combine_CI[i].transform = transform.worldToLocalMatrix * mr_FiltersMeshes[i].transform.localToWorldMatrix;
+            combineInstances[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
             
         }
         // A new Mesh is created, so the combine writes into its own mesh and not into a mesh
         // shared with other objects.
         myMeshFilter.sharedMesh = new Mesh();
-        myMeshFilter.sharedMesh.CombineMeshes(combine_CI);
+        myMeshFilter.sharedMesh.CombineMeshes(combineInstances);
         
         // The children are removed only after the combine, because the new mesh already holds
         // their geometry.

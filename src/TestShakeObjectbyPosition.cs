@@ -16,18 +16,18 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
     /// Next Time.time after which an x jump may happen; it starts at zero, so the first jump comes
     /// almost at once.
     /// </summary>
-    float tempShakeRateX;
+    float nextShakeX;
     public float maxPosX = 1;
     public bool onlyY;
     public float minPosY;
     public float shakeRateY;
-    float tempShakeRateY;
+    float nextShakeY;
     public float maxPosY = 1;
 
     public bool onlyZ;
     public float minPosZ;
     public float shakeRateZ;
-    float tempShakeRateZ;
+    float nextShakeZ;
     public float maxPosZ = 1;
 
     public float shakeRate = 1;
@@ -69,48 +69,48 @@ public class TestShakeObjectbyPosition : MonoBehaviour {
             {
                 // Each axis waits on its own timer, so with shakeRateX 0.5 and shakeRateY 2 there
                 // are four x jumps for every y jump.
-                if (onlyX && Time.time > tempShakeRateX)
+                if (onlyX && Time.time > nextShakeX)
                 {
                     // The new coordinate is an absolute value drawn from the min/max range, not an
                     // offset from the starting position.
                     transform.localPosition = new Vector3(Random.Range(minPosX, maxPosX), transform.localPosition.y, transform.localPosition.z);
 
-                    tempShakeRateX = Time.time + shakeRateX;
+                    nextShakeX = Time.time + shakeRateX;
                 }
-                if (onlyY && Time.time > tempShakeRateY)
+                if (onlyY && Time.time > nextShakeY)
                 {
                     transform.localPosition = new Vector3(transform.localPosition.x, Random.Range(minPosY, maxPosY), transform.localPosition.z);
 
-                    tempShakeRateY = Time.time + shakeRateY;
+                    nextShakeY = Time.time + shakeRateY;
                 }
-                if (onlyZ && Time.time > tempShakeRateZ)
+                if (onlyZ && Time.time > nextShakeZ)
                 {
                     transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, Random.Range(minPosZ, maxPosZ));
 
-                    tempShakeRateZ = Time.time + shakeRateZ;
+                    nextShakeZ = Time.time + shakeRateZ;
                 }
             }
             else if (!useLocalPosReference)
             {
                 // Same per-axis timers, but the values are written to the world position instead
                 // of the local one.
-                if (onlyX && Time.time > tempShakeRateX)
+                if (onlyX && Time.time > nextShakeX)
                 {
                     transform.position = new Vector3(Random.Range(minPosX, maxPosX), transform.position.y, transform.position.z);
 
-                    tempShakeRateX = Time.time + shakeRateX;
+                    nextShakeX = Time.time + shakeRateX;
                 }
-                if (onlyY && Time.time > tempShakeRateY)
+                if (onlyY && Time.time > nextShakeY)
                 {
                     transform.position = new Vector3(transform.position.x, Random.Range(minPosY, maxPosY), transform.position.z);
 
-                    tempShakeRateY = Time.time + shakeRateY;
+                    nextShakeY = Time.time + shakeRateY;
                 }
-                if (onlyZ && Time.time > tempShakeRateZ)
+                if (onlyZ && Time.time > nextShakeZ)
                 {
                     transform.position = new Vector3(transform.position.x, transform.position.y, Random.Range(minPosZ, maxPosZ));
 
-                    tempShakeRateZ = Time.time + shakeRateZ;
+                    nextShakeZ = Time.time + shakeRateZ;
                 }
             }
         }

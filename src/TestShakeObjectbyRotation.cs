@@ -29,8 +29,8 @@ public class TestShakeObjectbyRotation : MonoBehaviour {
         if (Time.time > nextShake && !onlyX && !onlyY && !onlyZ && !mixed)
         {
             nextShake = Time.time + shakeRate;
-            Quaternion rotZ = Quaternion.Euler(Random.Range(minRotX, maxRotX), Random.Range(minRotY, maxRotY), Random.Range(minRotZ, maxRotZ));
-            transform.localRotation = rotZ;
+            Quaternion rotXYZ = Quaternion.Euler(Random.Range(minRotX, maxRotX), Random.Range(minRotY, maxRotY), Random.Range(minRotZ, maxRotZ));
+            transform.localRotation = rotXYZ;
         }
         // The mixed cases need both named flags plus mixed, and they keep the third axis from the
         // current rotation.

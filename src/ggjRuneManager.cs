@@ -178,14 +178,14 @@ public class ggjRuneManager : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
 
-            List<GameObject> array1 = new List<GameObject>(allgemme);
+            List<GameObject> remainingGems = new List<GameObject>(allgemme);
             GameObject[] chosenGems = new GameObject[4];
 
             int j = -1;
 
             while (++j < 6)
             {
-                GameObject gem = array1[j];
+                GameObject gem = remainingGems[j];
                 gem.GetComponent<SphereCollider>().enabled = true;
             }
 
@@ -195,13 +195,13 @@ public class ggjRuneManager : MonoBehaviour
             {
                 //dal primo estraiamo 4 elementi in maniera random
 
-                int rand = UnityEngine.Random.Range(0, array1.Count);
+                int rand = UnityEngine.Random.Range(0, remainingGems.Count);
 
-                GameObject randomGem = array1[rand];
+                GameObject randomGem = remainingGems[rand];
 
                 chosenGems[j] = randomGem;
 
-                array1.RemoveAt(rand);
+                remainingGems.RemoveAt(rand);
 
             }
             finalGoal.Add(chosenGems);
@@ -239,12 +239,12 @@ public class ggjRuneManager : MonoBehaviour
         for (int i = 0; i < len; i++)
         {
             GameObject g = currentGems[i];
-            Image cppp = btnsGemme[i];
+            Image btnGem = btnsGemme[i];
 
             Color currColor = Color.white;
             currColor.a = 0f;
-            cppp.color = currColor;
-            g.GetComponent<GemmaScript>().drawGUI(cppp);
+            btnGem.color = currColor;
+            g.GetComponent<GemmaScript>().drawGUI(btnGem);
 
         }
 
@@ -258,12 +258,12 @@ public class ggjRuneManager : MonoBehaviour
         for (int i = 0; i < len; i++)
         {
             GameObject g = currentGems[i];
-            Image cppp = btnsGemme[i];
+            Image btnGem = btnsGemme[i];
 
             Color currColor = Color.white;
             currColor.a = 0f;
-            cppp.color = currColor;
-            g.GetComponent<GemmaScript>().drawGUI(cppp);
+            btnGem.color = currColor;
+            g.GetComponent<GemmaScript>().drawGUI(btnGem);
 
         }
 

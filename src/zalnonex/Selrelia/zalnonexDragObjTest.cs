@@ -7,7 +7,7 @@ namespace zalnonex.Selrelia
 
 
         public BoxCollider2D myCol;
-        int tmpVar = 0;
+        int shrinkCount = 0;
         public Vector2 initialSizeCol = new Vector2(20, 20);
         public Vector2 standardSizeCol = Vector2.one;
 
@@ -43,17 +43,17 @@ namespace zalnonex.Selrelia
                 Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 mousePosition.z = this.transform.localPosition.z;
                 this.transform.localPosition = mousePosition;
-                if (tmpVar == 0)
+                if (shrinkCount == 0)
                 {
                     myCol.size = standardSizeCol;
-                    tmpVar++;
+                    shrinkCount++;
                 }
             }
         }
 
         void OnMouseExit()
         {
-            tmpVar = 0;
+            shrinkCount = 0;
             myCol.size = initialSizeCol;
         }
 
