@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     public static void generaFrase()
     {
         Debug.Log("generaFrase");
-        int max = 4;
+        int max = frase.Length;
         int max2 = 4;
         string s1 = string.Empty;
         string s1_old = string.Empty;

@@ -133,7 +133,7 @@ public class ggjRuneManager : MonoBehaviour
         myBtnGemme.color = currColor;
 
 
-        if (collectedGems == 4)
+        if (collectedGems == currentGems.Length)
         {
             success();
         }
@@ -191,7 +191,7 @@ public class ggjRuneManager : MonoBehaviour
 
 
             j = -1;
-            while (++j < 4)
+            while (++j < chosenGems.Length)
             {
                 //dal primo estraiamo 4 elementi in maniera random
 
